@@ -30,9 +30,9 @@ public class HelpingSoilderController : MonoBehaviour {
 			GameObject[] targets = GameObject.FindGameObjectsWithTag("Wave1");
 			if (targets.Length > 0)
 			{
-				// The upper bound in int Random.Range is exclusive, so the last target in the
-				// array is never chosen, and with one target index 0 is used.
-				targetToAttack = targets[ Random.Range(0,targets.Length-1)]; 
+				// The upper bound in int Random.Range is exclusive, so any target in the array
+				// may be chosen.
+				targetToAttack = targets[ Random.Range(0,targets.Length)]; 
 				selfMode = helperMode.Attacking;
 			}
 		}
