@@ -25,9 +25,9 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Place(string name, Vector3 position, GameObject parent = null)
+	static GameObject Place(string name, Vector3 position)
 	{
-		GameObject go = Make(name, parent);
+		GameObject go = Make(name);
 		go.transform.position = position;
 		return go;
 	}
