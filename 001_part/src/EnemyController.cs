@@ -102,7 +102,7 @@ public class EnemyController : MonoBehaviour {
 	/// </summary>
 	void AttackTarget()
 	{
-		transform.LookAt(positionToAttack.gameObject.transform.position);
+		transform.LookAt(targetToLookAt.transform.position);
 		if(this.gameObject.name == "Marine_Troop_gun")
 		{
 			if(targetToLookAt.name == "Player1Position")
