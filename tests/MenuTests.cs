@@ -56,7 +56,7 @@ public class MenuTests
 		host.Execute("click ResumeButton");
 		host.Execute("wait 1");
 		string[] sounds = Play.List(host.Execute("show"), "sounds");
-		Assert.Empty(sounds.Intersect(new[] { "TakeIn", "GateOpen", "GateClosing", "GunShot", "TankShot", "HelperFire" }));
+		Assert.Empty(sounds.Intersect(new[] { "TakeIn", "GateOpen", "GateClosing", "GunShot", "TankShot", "HelperFire", "zombieAttack1" }));
 		Assert.All(Object.FindObjectsOfType<AudioSource>(), source => Assert.Equal(0, source.volume));
 	}
 

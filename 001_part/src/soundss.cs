@@ -52,15 +52,15 @@ public class soundss : MonoBehaviour {
 		// Within 20 units of the source the clip plays at full volume before distance falloff
 		// applies.
 		source.minDistance=20;
-		source.Play();
-		
-		// Uses the legacy audio shortcut, so this object needs its own AudioSource or the call
-		// fails.
-		audio.PlayOneShot (clip, 2);
+		if(PlayerPrefs.GetInt("Sound")==1)
+		{
+			source.Play();
+		}
+		Destroy(gameObject, clip.length);
 	}
 
 	/// <summary>
-	/// Plays 24 clips with 20-second gaps, the last one about 460 seconds (23 × 20) after Start;
+	/// Plays 23 clips with 20-second gaps, the last one about 440 seconds (22 × 20) after Start;
 	/// the coroutine stops early if this object is disabled or destroyed.
 	/// </summary>
 	IEnumerator waits(){
@@ -85,8 +85,6 @@ public class soundss : MonoBehaviour {
 
 		yield return new WaitForSeconds (20f);
 		
-		PlayAudioClip (zombieAttack6, transform.position, 1f);
-		yield return new WaitForSeconds (20f);
 		PlayAudioClip (zombieAttack7, transform.position, 1f);
 
 		yield return new WaitForSeconds (20f);

@@ -14,6 +14,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
+		internal static readonly List<KeyValuePair<Object, double>> delayedDestroys = new List<KeyValuePair<Object, double>>();
 		internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -70,6 +71,7 @@ namespace UnityEngine
 			objects.Clear();
 			routines.Clear();
 			destroyQueue.Clear();
+			delayedDestroys.Clear();
 			pendingLevel = -1;
 			pendingAsync = null;
 			loadedLevel = index;
@@ -134,6 +136,8 @@ namespace UnityEngine
 			{
 				animation.Advance(Time.deltaTime);
 			}
+			destroyQueue.AddRange(delayedDestroys.Where(due => time >= due.Value - 1e-6).Select(due => due.Key));
+			delayedDestroys.RemoveAll(due => time >= due.Value - 1e-6);
 			foreach (Object destroyed in destroyQueue.ToArray())
 			{
 				GameObject go = destroyed as GameObject;

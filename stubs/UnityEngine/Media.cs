@@ -5,9 +5,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>A blank placeholder with a name.</summary>
+	/// <summary>A blank placeholder with a name, one second long.</summary>
 	public class AudioClip : Object
 	{
+		public float length = 1;
+
 		public AudioClip(string name)
 		{
 			this.name = name;

@@ -22,6 +22,12 @@ namespace UnityEngine
 			Engine.destroyQueue.Add(obj);
 		}
 
+		/// <summary>Takes effect at the end of the frame once t seconds of scaled time have passed.</summary>
+		public static void Destroy(Object obj, float t)
+		{
+			Engine.delayedDestroys.Add(new KeyValuePair<Object, double>(obj, Engine.time + t));
+		}
+
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = ((GameObject)original).Copy(null);
