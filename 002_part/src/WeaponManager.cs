@@ -216,6 +216,9 @@ public class WeaponManager : MonoBehaviour
         {
             audio.Play();
         }
+        // SelectedWeaponUpdate may have moved index during the wait; the swap ends on the weapon
+        // that index names.
+        nextWeapon = allWeapons[index].gameObject;
         currentWeapon.SetActiveRecursively(false);
         nextWeapon.SetActiveRecursively(true);
         nextWeapon.SendMessage("selectWeapon");
