@@ -42,6 +42,9 @@ public class GameTests
 		Assert.Equal(new[] { "Player3Selected" }, Play.List(shown, "shown").Where(name => name.EndsWith("Selected")));
 		Assert.Equal("Rifle", Play.Value(shown, "weapon"));
 		Assert.Equal("False", Play.Value(shown, "aimed"));
+		host.Execute("click PauseButton");
+		host.Execute("click ResumeButton");
+		Assert.DoesNotContain("ZoomJoystick", Play.List(host.Execute("show"), "shown"));
 		host.Execute("click Player1Button");
 		Assert.Equal("MachineGun", Play.Value(host.Execute("show"), "weapon"));
 	}

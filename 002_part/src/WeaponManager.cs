@@ -146,6 +146,7 @@ public class WeaponManager : MonoBehaviour
         Debug.Log("DisableZoom 0f weaponManager");
         joystickWithZoom.SetActive(false);
         joystickWithOutZoom.SetActive(true);
+        lastSelectedJoyStick = joystickWithOutZoom;
         SelectedWeapon.DisableZoom();
     }
 
