@@ -62,7 +62,7 @@ public class WeaponManager : MonoBehaviour
     {
         // Below 0.01 the game counts as paused: firing stops and lastTimeScale is left unchanged
         // until time resumes.
-        if (!(Time.timeScale >= 0.01f))
+        if (Time.timeScale < 0.01f)
         {
             return;
         }
@@ -152,29 +152,26 @@ public class WeaponManager : MonoBehaviour
 
     public virtual void SelectedWeaponUpdate(int i)
     {
-        bool flag = true;
         if (SelectedWeapon.aimed)
         {
             joystickWithZoom.SetActive(false);
             joystickWithOutZoom.SetActive(true);
             SelectedWeapon.Zoom();
         }
-        GameObject gameObject = allWeapons[index].gameObject;
-        GameObject gameObject2 = allWeapons[i].gameObject;
+        GameObject currentWeapon = allWeapons[index].gameObject;
+        GameObject nextWeapon = allWeapons[i].gameObject;
         index = i;
         PlayerPrefs.SetInt("SelectedWeaponOfPlayer", index);
-        bool flag2 = gameObject.active == flag;
-        if (flag2)
+        if (currentWeapon.active)
         {
-            gameObject.SendMessage("deselectWeapon");
+            currentWeapon.SendMessage("deselectWeapon");
         }
-        gameObject.SetActiveRecursively(false);
-        gameObject2.SetActiveRecursively(true);
-        gameObject2.SendMessage("selectWeapon");
+        currentWeapon.SetActiveRecursively(false);
+        nextWeapon.SetActiveRecursively(true);
+        nextWeapon.SendMessage("selectWeapon");
         SelectedWeapon = allWeapons[index];
         // An object tagged GamePlayController must exist, or SendMessage throws on null.
-        GameObject gameObject3 = (GameObject)GameObject.FindGameObjectWithTag("GamePlayController");
-        gameObject3.SendMessage("UpdateSoundSettings", SendMessageOptions.DontRequireReceiver);
+        GameObject.FindGameObjectWithTag("GamePlayController").SendMessage("UpdateSoundSettings", SendMessageOptions.DontRequireReceiver);
     }
 
     public virtual void Zoom()
@@ -196,7 +193,6 @@ public class WeaponManager : MonoBehaviour
 
     public virtual IEnumerator SwitchWeapons(GameObject currentWeapon, GameObject nextWeapon)
     {
-        bool flag = true;
         // Blocks ChangeWeapon until the delayed swap finishes; SelectedWeaponUpdate does not check
         // this flag.
         canSwitch = false;
@@ -206,8 +202,7 @@ public class WeaponManager : MonoBehaviour
             joystickWithOutZoom.SetActive(true);
             SelectedWeapon.Zoom();
         }
-        bool flag2 = currentWeapon.active == flag;
-        if (flag2)
+        if (currentWeapon.active)
         {
             currentWeapon.SendMessage("deselectWeapon");
         }
@@ -224,11 +219,7 @@ public class WeaponManager : MonoBehaviour
         nextWeapon.SetActiveRecursively(true);
         nextWeapon.SendMessage("selectWeapon");
         canSwitch = true;
-        GameObject gameObject = (GameObject)GameObject.FindGameObjectWithTag("GamePlayController");
-        gameObject.SendMessage("UpdateSoundSettings", SendMessageOptions.DontRequireReceiver);
+        GameObject.FindGameObjectWithTag("GamePlayController").SendMessage("UpdateSoundSettings", SendMessageOptions.DontRequireReceiver);
         yield break;
-    }
-    public virtual void Main()
-    {
     }
 }
