@@ -44,9 +44,9 @@ public class soundss : MonoBehaviour {
 	void PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
 		
-		GameObject gameObject = new GameObject("One shot audio");
-		gameObject.transform.position = position;
-		AudioSource source = gameObject.AddComponent<AudioSource>();
+		GameObject audioObject = new GameObject("One shot audio");
+		audioObject.transform.position = position;
+		AudioSource source = audioObject.AddComponent<AudioSource>();
 		source.clip = clip;
 		source.volume = volume;
 		// Within 20 units of the source the clip plays at full volume before distance falloff
@@ -56,7 +56,7 @@ public class soundss : MonoBehaviour {
 		{
 			source.Play();
 		}
-		Destroy(gameObject, clip.length);
+		Destroy(audioObject, clip.length);
 	}
 
 	/// <summary>
