@@ -26,7 +26,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G1_SelectingADefenderMovesTheRigAndGivesBackItsWeapon()
+	public void SelectingADefenderMovesTheRigAndGivesBackItsWeapon()
 	{
 		Host host = Play.Game();
 		host.Execute("click ChangeWeaponButton");
@@ -50,7 +50,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G2_PauseFreezesTheGameAndResumeOpensTheGateWhichHidesEvenWhilePaused()
+	public void PauseFreezesTheGameAndResumeOpensTheGateWhichHidesEvenWhilePaused()
 	{
 		Host host = Play.Game();
 		Transform enemy = Play.Find("Marine_Troop_gun").transform;
@@ -77,7 +77,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G3_ReplayAndMainMenuLoadTheirLevels()
+	public void ReplayAndMainMenuLoadTheirLevels()
 	{
 		Host host = Play.Game();
 		GamePlayController first = Play.Find("GamePlayController").GetComponent<GamePlayController>();
@@ -94,7 +94,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G4_ChangeWeaponWaitsSwitchTimeAndWrapsAround()
+	public void ChangeWeaponWaitsSwitchTimeAndWrapsAround()
 	{
 		Host host = Play.Game();
 		host.Execute("click ZoomButton");
@@ -124,7 +124,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G5_ZoomSwapsTheJoysticksBothWays()
+	public void ZoomSwapsTheJoysticksBothWays()
 	{
 		Host host = Play.Game();
 
@@ -140,7 +140,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G6_AHeadShotKillsAndABodyTakesTwo()
+	public void AHeadShotKillsAndABodyTakesTwo()
 	{
 		Host host = Play.Game();
 		GameObject soldier = Play.Find("Marine_Troop_gun");
@@ -181,7 +181,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G7_OnlyTheRocketKillsTheTankAndItKillsASoldierToo()
+	public void OnlyTheRocketKillsTheTankAndItKillsASoldierToo()
 	{
 		Host host = Play.Game();
 		GameObject tank = Play.Find("Tank");
@@ -198,7 +198,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G8_EnemiesRunToTheirPointAndAttackTheirTargets()
+	public void EnemiesRunToTheirPointAndAttackTheirTargets()
 	{
 		Host host = Play.Game();
 		GameObject soldier = Play.Find("Marine_Troop_gun");
@@ -250,7 +250,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G9_GameOverPanelOpensOnceWhenHealthRunsOut()
+	public void GameOverPanelOpensOnceWhenHealthRunsOut()
 	{
 		Host host = Play.Game();
 		GameObject controller = GameObject.FindGameObjectWithTag("GamePlayController");
@@ -271,7 +271,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G10_AShotHealthKitHealsEveryBarUpToAHundredAndIsGone()
+	public void AShotHealthKitHealsEveryBarUpToAHundredAndIsGone()
 	{
 		Host host = Play.Game();
 		GameObject controller = GameObject.FindGameObjectWithTag("GamePlayController");
@@ -287,7 +287,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G11_WavesFollowEachOtherUntilTheLevelEnds()
+	public void WavesFollowEachOtherUntilTheLevelEnds()
 	{
 		Host host = Play.Game();
 		string shown = host.Execute("show");
@@ -345,7 +345,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G12_HelperFacesAnyLivingEnemyFiresAgainAndMovesOnWhenItDies()
+	public void HelperFacesAnyLivingEnemyFiresAgainAndMovesOnWhenItDies()
 	{
 		GameObject[] faced = new GameObject[2];
 		for (int seed = 0; seed < 10 && faced.Contains(null); seed++)
@@ -375,7 +375,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G13_MusicAmbienceAndBackgroundFollowTheSettingsAndTheScreen()
+	public void MusicAmbienceAndBackgroundFollowTheSettingsAndTheScreen()
 	{
 		Host host = Play.Game();
 

@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 public class MenuTests
 {
 	[Fact]
-	public void M1_FirstRunSwitchesSoundOnAndStartsAtStageAndLevelOne()
+	public void FirstRunSwitchesSoundOnAndStartsAtStageAndLevelOne()
 	{
 		string shown = Play.Menu().Execute("show");
 
@@ -35,7 +35,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_SoundToggleMutesEverySourceHereAndInTheGame()
+	public void SoundToggleMutesEverySourceHereAndInTheGame()
 	{
 		Host host = Play.Menu();
 
@@ -61,7 +61,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_PlayFillsTheProgressBarThenLoadsTheGame()
+	public void PlayFillsTheProgressBarThenLoadsTheGame()
 	{
 		Host host = Play.Menu();
 
@@ -75,7 +75,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_MoreGamesOpensTheStore()
+	public void MoreGamesOpensTheStore()
 	{
 		Host host = Play.Menu();
 
@@ -83,7 +83,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_EscapeQuits()
+	public void EscapeQuits()
 	{
 		Host host = Play.Menu();
 
@@ -93,7 +93,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_ShowAdButtonAsksForTheZone()
+	public void ShowAdButtonAsksForTheZone()
 	{
 		Host host = Play.Menu();
 
@@ -101,7 +101,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M7_HeroGetsTheKnownItemsAndTheUnknownIdIsWarnedAbout()
+	public void HeroGetsTheKnownItemsAndTheUnknownIdIsWarnedAbout()
 	{
 		PlayerPrefs.DeleteAll();
 		string output = Play.Output(() => { new Host(); return ""; });
@@ -119,7 +119,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M8_EquipButtonEquipsARandomItemOfTheDatabase()
+	public void EquipButtonEquipsARandomItemOfTheDatabase()
 	{
 		Host host = Play.Menu();
 		InvEquipment equipment = Play.Find("Hero").GetComponent<InvEquipment>();
